@@ -63,6 +63,7 @@ namespace calendar.Tests
             DateTime now = DateTime.Now;
             string thisMonth = months[now.Month - 1] + " " + now.Year;
             string nextMonth = months[now.AddMonths(1).Month - 1] + " " + now.AddMonths(1).Year;
+            Action<string> press = key => Run("tmux", "-L", socket, "send-keys", "-t", "first", key);
             try
             {
                 Run("tmux", "-u", "-L", socket, "-f", "/dev/null", "new-session", "-d", "-s", "first",
@@ -70,17 +71,17 @@ namespace calendar.Tests
                 WaitFor(socket, "first", screen => screen.Contains("┌") && screen.Contains(thisMonth)
                     && screen.Contains("(" + now.Day.ToString().PadLeft(2) + ")"));
 
-                Run("tmux", "-L", socket, "send-keys", "-t", "first", "Right");
+                press("Right");
                 WaitFor(socket, "first", screen => screen.Contains(nextMonth));
-                Run("tmux", "-L", socket, "send-keys", "-t", "first", "Left");
+                press("Left");
                 WaitFor(socket, "first", screen => screen.Contains(thisMonth));
-                Run("tmux", "-L", socket, "send-keys", "-t", "first", "g");
+                press("g");
                 WaitFor(socket, "first", screen => !screen.Contains("┌") && !screen.Contains("▀")
                     && screen.Contains(thisMonth));
-                Run("tmux", "-L", socket, "send-keys", "-t", "first", "q");
+                press("q");
                 string[] lines = WaitFor(socket, "first", screen => screen.Contains("ENDED")).Split('\n');
 
-                //The prompt comes back below the calendar's last line
+                //What the shell prints after Q lands below the calendar's last line
                 Assert.True(Array.FindIndex(lines, line => line.Contains("ENDED"))
                     > Array.FindIndex(lines, line => line.Contains(thisMonth)) + 18);
 
