@@ -66,7 +66,7 @@ namespace calendar
             if (DateTime.Now.Month == currentMonth && DateTime.Now.Year 
                 == currentYear)
             {
-                days[today + dayBuf - 1].Today = true;
+                days[DateTime.Now.Day + dayBuf - 1].Today = true;
             }
         }
 

@@ -33,10 +33,14 @@ namespace calendar.Tests
         [Fact]
         public void MarksTodayInCurrentMonth()
         {
-            string drawn = new Calendar().ToString();
-
-            Assert.Contains("(" + DateTime.Now.Day.ToString().PadLeft(2) + ")", drawn);
-            Assert.Equal(drawn.IndexOf('('), drawn.LastIndexOf('('));
+            DateTime now = DateTime.Now;
+            DateTime otherDay = new DateTime(now.Year, now.Month, now.Day == 1 ? 2 : 1);
+            foreach (Calendar calendar in new[] { new Calendar(), new Calendar(otherDay) })
+            {
+                string drawn = calendar.ToString();
+                Assert.Contains("(" + now.Day.ToString().PadLeft(2) + ")", drawn);
+                Assert.Equal(drawn.IndexOf('('), drawn.LastIndexOf('('));
+            }
         }
 
         [Fact]
