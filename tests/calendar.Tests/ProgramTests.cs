@@ -60,9 +60,10 @@ namespace calendar.Tests
             string dataHome = Directory.CreateTempSubdirectory().FullName;
             string start = $"XDG_DATA_HOME='{dataHome}' dotnet '{programPath}'; echo ENDED";
             string[] months = CultureInfo.CurrentCulture.DateTimeFormat.MonthNames;
+            Func<DateTime, string> title = date => months[date.Month - 1] + " " + date.Year;
             DateTime now = DateTime.Now;
-            string thisMonth = months[now.Month - 1] + " " + now.Year;
-            string nextMonth = months[now.AddMonths(1).Month - 1] + " " + now.AddMonths(1).Year;
+            string thisMonth = title(now);
+            string nextMonth = title(now.AddMonths(1));
             Action<string> press = key => Run("tmux", "-L", socket, "send-keys", "-t", "first", key);
             try
             {
