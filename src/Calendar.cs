@@ -13,7 +13,7 @@ namespace calendar
 
         private int monthSize;
         private Day[] days;
-        private int today;
+        private int currentDay;
         CultureInfo culture = Thread.CurrentThread.CurrentCulture;
 
         public Calendar()
@@ -28,7 +28,7 @@ namespace calendar
 
         public DateTime Date
         {
-            get { return new DateTime(currentYear, currentMonth, today); }
+            get { return new DateTime(currentYear, currentMonth, currentDay); }
             set { initCalendar(value); }
         }
 
@@ -44,7 +44,7 @@ namespace calendar
             currentMonth = time.Month;
 
             monthSize = DateTime.DaysInMonth(currentYear, currentMonth);
-            today = time.Day;
+            currentDay = time.Day;
 
             days = new Day[42];
 
